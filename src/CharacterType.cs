@@ -1,0 +1,10 @@
+public enum CharacterType
+{
+    Doctor,
+    Zombie,
+    Human,
+    Infected,
+    Soldier,
+    BloodSplat,
+    Any
+}
