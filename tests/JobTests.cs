@@ -208,8 +208,9 @@ public class JobTests : Play
     public void SpeechPlaysItsClip()
     {
         Seconds(3.1f);
-        Frame(KeyCode.LeftShift);
+        Seconds(0.2f, KeyCode.LeftShift);
         Assert.Equal(new[] { "Weak" }, Sounds());
+        Assert.Equal(new Vector3(-1f, 0.5f, 0f), Zombie.transform.position);
     }
 
     [Fact]
@@ -220,15 +221,5 @@ public class JobTests : Play
         Program.Main();
         Assert.True(Application.hasQuit);
         Assert.Equal(2, Sounds().Count(line => line.StartsWith("> countdown")));
-    }
-
-    Cupboard AddCupboard(bool hasMedPack, float x, float y)
-    {
-        Room room = Rooms()[0];
-        Cupboard cupboard = UnityEngine.Object.Instantiate(game.CupboardPrefab, new Vector3(x, y, 0f), Quaternion.identity).GetComponent<Cupboard>();
-        cupboard.HasMedPack = hasMedPack;
-        cupboard.Room = room;
-        room.Furniture.Add(cupboard);
-        return cupboard;
     }
 }

@@ -70,4 +70,15 @@ public abstract class Play : IDisposable
     {
         character.transform.position = new Vector3(x, y, 0f);
     }
+
+    // a cupboard on floor 0, joined to it as Room.Initialise joins one
+    protected Cupboard AddCupboard(bool hasMedPack, float x, float y)
+    {
+        Room room = Rooms()[0];
+        Cupboard cupboard = UnityEngine.Object.Instantiate(game.CupboardPrefab, new Vector3(x, y, 0f), Quaternion.identity).GetComponent<Cupboard>();
+        cupboard.HasMedPack = hasMedPack;
+        cupboard.Room = room;
+        room.Furniture.Add(cupboard);
+        return cupboard;
+    }
 }
