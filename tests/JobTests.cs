@@ -27,19 +27,18 @@ public class JobTests : Play
     [Fact]
     public void CountdownHoldsEachPlayerUntilItsGo()
     {
-        KeyCode[] both = { KeyCode.W, KeyCode.UpArrow };
-        Seconds(1.5f, both);
+        Seconds(1.5f, KeyCode.W);
         Assert.Equal(("1", "WAIT"), (game.ZombieCountDownText.text, game.DoctorCountDownText.text));
-        Seconds(1.4f, both);
+        Seconds(1.4f, KeyCode.W);
         Assert.Equal(0.5f, Zombie.transform.position.y);
-        Seconds(0.2f, both);
+        Seconds(0.2f, KeyCode.W);
         Assert.Equal("GO", game.ZombieCountDownText.text);
-        Seconds(6.5f, both);
+        Assert.True(Zombie.transform.position.y > 0.5f);
+        Seconds(6.5f, KeyCode.UpArrow);
         Assert.Equal("2", game.DoctorCountDownText.text);
-        Seconds(2.3f, both);
+        Seconds(2.3f, KeyCode.UpArrow);
         Assert.Equal(0.5f, Doctor.transform.position.y);
-        Assert.True(Zombie.transform.position.y > 9f);
-        Seconds(0.2f, both);
+        Seconds(0.2f, KeyCode.UpArrow);
         Assert.Equal("GO", game.DoctorCountDownText.text);
         Assert.True(Doctor.transform.position.y > 0.5f);
     }

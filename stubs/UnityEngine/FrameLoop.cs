@@ -48,6 +48,7 @@ namespace UnityEngine
             objects.Clear();
             destroying.Clear();
             started.Clear();
+            // no key held this frame or the one before
             Input.Hold(new KeyCode[0]);
             Input.Hold(new KeyCode[0]);
             Application.hasQuit = false;
