@@ -75,19 +75,22 @@ public static class Scene
     // a child with a renderer of blank art
     static SpriteRenderer Art(Transform parent, string name)
     {
-        GameObject child = new GameObject(name);
-        child.transform.parent = parent;
-        SpriteRenderer renderer = child.AddComponent<SpriteRenderer>();
+        SpriteRenderer renderer = Child<SpriteRenderer>(parent, name);
         renderer.sprite = new Sprite { name = name };
         return renderer;
     }
 
     static TextMeshPro Text(Transform parent, string name, string text)
     {
-        GameObject child = new GameObject(name);
-        child.transform.parent = parent;
-        TextMeshPro textMesh = child.AddComponent<TextMeshPro>();
+        TextMeshPro textMesh = Child<TextMeshPro>(parent, name);
         textMesh.text = text;
         return textMesh;
+    }
+
+    static T Child<T>(Transform parent, string name) where T : Component, new()
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent;
+        return child.AddComponent<T>();
     }
 }

@@ -66,7 +66,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return LiveObjects().SelectMany(o => o.components).OfType<MonoBehaviour>();
+            return Object.FindObjectsOfType<MonoBehaviour>();
         }
 
         static void DestroyTree(Transform transform)
