@@ -360,9 +360,12 @@ public class GameManager : MonoBehaviour
 			}
 		}
 
-		// handle movement
+		// handle movement, keeping the last walking direction for the leap
 		if (zombieLeapTimer <= 0f && zombieLeapCharge > Character.ZombieLeapChargeMinimum) 
-			zombieLeapDelta = PlayerMovement(ZombiePlayer, ZombieCamera, zombieLeftKey, zombieRightKey, zombieDownKey, zombieUpKey);
+		{
+			Vector3 zombieMove = PlayerMovement(ZombiePlayer, ZombieCamera, zombieLeftKey, zombieRightKey, zombieDownKey, zombieUpKey);
+			if (zombieMove != Vector3.zero) zombieLeapDelta = zombieMove;
+		}
 
 		// check for space to leap
 		if (Input.GetKeyDown(zombieLeapKey))
@@ -584,6 +587,9 @@ public class GameManager : MonoBehaviour
 
 		// zombie leap is initialised to add to game level - this is so that increasing the minumim level adds to game difficulty
 		zombieLeapCharge = Character.ZombieLeapChargeMinimum;
+		// no leap carries over, and a leap before any walking goes the way the zombie faces (up)
+		zombieLeapTimer = 0f;
+		zombieLeapDelta = Vector3.up;
 
 		// add some rooms
 		EnsureRoomsExist(20f);
