@@ -534,7 +534,7 @@ public class GameManager : MonoBehaviour
 			}
 
 			// create a room and initialise
-			GameObject newRoomObject = (GameObject)Instantiate(RoomPrefab, new Vector3(0, baseHeight, 1f), Quaternion.identity);
+			GameObject newRoomObject = Instantiate(RoomPrefab, new Vector3(0, baseHeight, 1f), Quaternion.identity);
 			Room room = newRoomObject.GetComponent<Room>();
 			// The index is passed before Add, so it equals the room's position in the list.
 			room.Initialise(rooms.Count, this);
@@ -649,7 +649,7 @@ public class GameManager : MonoBehaviour
 			zombieRightKey = KeyCode.D;
 			zombieDownKey = KeyCode.S;
 			zombieUpKey = KeyCode.W;
-			zombieLeapKey = KeyCode.LeftShift;;
+			zombieLeapKey = KeyCode.LeftShift;
 
 			// doctor keys
 			doctorLeftKey = KeyCode.LeftArrow;
@@ -674,7 +674,7 @@ public class GameManager : MonoBehaviour
 			zombieRightKey = KeyCode.RightArrow;
 			zombieDownKey = KeyCode.DownArrow;
 			zombieUpKey = KeyCode.UpArrow;
-			zombieLeapKey = KeyCode.RightShift;;
+			zombieLeapKey = KeyCode.RightShift;
 
 			// doctor keys
 			doctorLeftKey = KeyCode.A;
