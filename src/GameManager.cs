@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour
 
 	// healing burst art
 	public SpriteRenderer DoctorCleanseBurst;
-	Color doctorCleanseBurstColour = new Color(0.16862746f, 0.9647059f, 0.20784314f);
+	Color doctorCleanseBurstColour = new Color(43.0f / 255, 246.0f / 255, 53.0f / 255);
 	float doctorCleanseBurstTimer = 0f;
 
 	// player instructions
