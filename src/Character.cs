@@ -169,7 +169,7 @@ public class Character : MonoBehaviour
                 // Distance is never checked for zero, so a target at exactly this position would
                 // give a NaN direction.
                 delta = delta / distance;
-                float angle, timer;
+                float angle;
 
                 switch (CharacterType)
                 {
@@ -197,9 +197,9 @@ public class Character : MonoBehaviour
                                 // in range and resets only after a shot or in SetCharacterData, so
                                 // stepping out of range pauses the charge rather than cancelling
                                 // it.
-                                actionTimer = timer = actionTimer + Time.deltaTime;
+                                actionTimer += Time.deltaTime;
 
-                                if (timer > SoldierAttackTime)
+                                if (actionTimer > SoldierAttackTime)
                                 {
                                     actionTimer = 0;
                                     target.ChangeHealth(SoldierAttackDamage);
@@ -218,9 +218,9 @@ public class Character : MonoBehaviour
                                 transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
                                 delta = Vector3.zero;
 
-                                actionTimer = timer = actionTimer + Time.deltaTime;
+                                actionTimer += Time.deltaTime;
 
-                                if (timer > InfectedAttackTime)
+                                if (actionTimer > InfectedAttackTime)
                                 {
                                     actionTimer = 0;
                                     target.ChangePurity(InfectedAttackInfection);
@@ -236,9 +236,9 @@ public class Character : MonoBehaviour
                                 transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
                                 delta = Vector3.zero;
 
-                                actionTimer = timer = actionTimer + Time.deltaTime;
+                                actionTimer += Time.deltaTime;
 
-                                if (timer > InfectedAttackTime)
+                                if (actionTimer > InfectedAttackTime)
                                 {
                                     actionTimer = 0;
                                     target.ChangeHealth(InfectedAttackDoctorDamage);
@@ -259,8 +259,8 @@ public class Character : MonoBehaviour
             {
                 transform.position += delta * speed * Time.deltaTime;
 
-                float angle2 = Mathf.Atan2(delta.y, delta.x) * Mathf.Rad2Deg;
-                transform.rotation = Quaternion.AngleAxis(angle2, Vector3.forward);
+                float angle = Mathf.Atan2(delta.y, delta.x) * Mathf.Rad2Deg;
+                transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
             }
         }
 
