@@ -134,18 +134,18 @@ public class Room : MonoBehaviour
                     break;
 
                 case CharacterType.Soldier:
-                    bool hadTarget2 = NPC.target != null;
+                    bool soldierHadTarget = NPC.target != null;
                     // Soldiers look for infected NPCs and also the zombie player, taking whichever
                     // is nearest within sight range.
                     NPC.target = NearestNPC(NPC, CharacterType.Infected, Character.SoldierSightRange, true);
                     if (NPC.target == null)
                     {
-                        NPC.ChooseRandomDestination(hadTarget2);
+                        NPC.ChooseRandomDestination(soldierHadTarget);
                     }
                     break;
 
                 case CharacterType.Infected:
-                    bool hadTarget3 = NPC.target != null;
+                    bool infectedHadTarget = NPC.target != null;
                     // Infected always prefer the doctor when in range, then soldiers, then humans.
                     if (Distance(NPC, gameManager.DoctorPlayer) < Character.InfectedSightRange)
                     {
@@ -159,7 +159,7 @@ public class Room : MonoBehaviour
                             NPC.target = NearestNPC(NPC, CharacterType.Human, Character.InfectedSightRange);
                             if (NPC.target == null)
                             {
-                                NPC.ChooseRandomDestination(hadTarget3);
+                                NPC.ChooseRandomDestination(infectedHadTarget);
                             }
                         }
                     }
