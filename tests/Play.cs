@@ -61,7 +61,7 @@ public abstract class Play : IDisposable
         {
             npcs[i].CharacterType = i < cast.Length ? cast[i].type : CharacterType.BloodSplat;
             npcs[i].SetCharacterData();
-            if (i < cast.Length) npcs[i].transform.position = new Vector3(cast[i].x, cast[i].y, 0f);
+            if (i < cast.Length) Place(npcs[i], cast[i].x, cast[i].y);
         }
         return npcs.Take(cast.Length).ToArray();
     }
